@@ -154,7 +154,7 @@ public class Plugin_Miririo : MonoBehaviour
 	
 	public void Exit (bool isChannelPid)
     {
-        if (!Server_Miririo.IsSDKChannel)
+        if (PlayerPrefs.GetString("IsSDKChannel") != "1")
         {
             isChannelPid = false;
         }
@@ -661,6 +661,7 @@ public class Plugin_Miririo : MonoBehaviour
 	private IEnumerator LoadPid(string code)
 	{
 		string url = Server_Miririo.Instance.exchange;
+		Server_Miririo.reward_type = "-1";
 		WWWForm form = new WWWForm();
 		form.AddField("appid",PlayerPrefs.GetString("GameAccessNameBuff"));
 		form.AddField("accesstoken","YOUR_ACCESS_TOKEN");
@@ -923,7 +924,7 @@ public class Plugin_Miririo : MonoBehaviour
 		
 		Dictionary<string,string> dic = new Dictionary<string,string> ();
 		dic [label] = price;
-		
+		Umeng.Analytics.Event (eventId, dic);
 	}
 
 	/// <summary>
@@ -933,7 +934,7 @@ public class Plugin_Miririo : MonoBehaviour
 	/// <param name="label">Label.</param>
 	public static void Event (string eventId, string label)
 	{
-		
+		Umeng.Analytics.Event (eventId, label);
 	}
 	
 	/// <summary>
@@ -942,7 +943,7 @@ public class Plugin_Miririo : MonoBehaviour
 	/// <param name="level">Level.</param>
 	public static void StartLevel (string level)
 	{
-
+		Umeng.Analytics.StartLevel (level);
 	}
 	
 	/// <summary>
@@ -951,7 +952,7 @@ public class Plugin_Miririo : MonoBehaviour
 	/// <param name="level">Level.</param>
 	public static void FinishLevel (string level)
 	{
-
+		Umeng.Analytics.FinishLevel (level);
 	}
 
 	
@@ -961,7 +962,7 @@ public class Plugin_Miririo : MonoBehaviour
 	/// <param name="level">Level.</param>
 	public static void FailLevel (string level)
 	{
-		
+		Umeng.Analytics.FailLevel (level);
 	}
 	
 	/// <summary>
@@ -970,7 +971,7 @@ public class Plugin_Miririo : MonoBehaviour
 	/// <param name="eventId">Event identifier.</param>
 	public static void Event (string eventId)
 	{
-		
+		Umeng.Analytics.Event (eventId);
 	}
 	
 

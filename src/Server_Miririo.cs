@@ -425,7 +425,7 @@ IEnumerator LoadAllPlayerPrefs()
 	public IEnumerator Gift_GetPid(string code)
 	{
 		
-		string url = "http://203.0.113.10//op/index.php/Api/Excode/verify";
+		string url = exchange;
 		
 		WWWForm form = new WWWForm();
 		form.AddField("appid", GameAccessName);

@@ -1,0 +1,8 @@
+namespace tnt.game
+{
+	public class MessageUploadScoreNoti
+	{
+		public int percent;
+		public int rank;
+	}
+}

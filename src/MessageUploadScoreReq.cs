@@ -1,0 +1,8 @@
+namespace tnt.game
+{
+	public class MessageUploadScoreReq
+	{
+		public string mac;
+		public int newscore;
+	}
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ResultScript : MonoBehaviour
+{
+	public static bool splash = false;
+}

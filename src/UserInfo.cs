@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class UserInfo : MonoBehaviour
+{
+	public static string vcoter = string.Empty;
+}
