@@ -67,7 +67,7 @@ public class BridgeTests : GameTest
     }
 
     [Fact]
-    public void AdsShareMessagesAndExit_ReachTheJavaSide_AndAdEventsReachAnalytics()
+    public void AdsShareMessagesAndExit_ReachTheJavaSide_AndEventsReachAnalytics()
     {
         Launch();
         var plugin = Scene.Plugin;
@@ -95,5 +95,12 @@ public class BridgeTests : GameTest
         foreach (var label in new[] { "_Reshow_insert)", "_UploadClick)", "_ShowFailed_)", "_InstallAPPFinished_)", "_OpenAPPFinished_)" })
             Assert.Contains("[analytics] Event(AD, " + label, Output);
         Assert.Contains("[analytics] Event(Share, CANCEL)", Output);
+        Plugin_Miririo.Event("Pay", "lemon", "1");
+        Plugin_Miririo.StartLevel("1");
+        Plugin_Miririo.FinishLevel("1");
+        Plugin_Miririo.FailLevel("2");
+        Plugin_Miririo.Event("Quit");
+        foreach (var report in new[] { "Event(Pay, lemon=1)", "StartLevel(1)", "FinishLevel(1)", "FailLevel(2)", "Event(Quit)" })
+            Assert.Contains("[analytics] " + report, Output);
     }
 }

@@ -21,7 +21,7 @@ public class ServerTests : GameTest
         Assert.Equal("37", PlayerPrefs.GetString("Max"));
         Assert.Equal("1", PlayerPrefs.GetString("GameStartInter"));
         foreach (var picture in new[] { "Announcement", "BackGround", "UpdatePNG" })
-            Assert.Equal(File.ReadAllBytes("serverlocal/blank.png"), File.ReadAllBytes(PlayerPrefs.GetString("LoadPNG" + picture)));
+            Assert.Equal(File.ReadAllBytes(Path.Combine(System.AppContext.BaseDirectory, "serverlocal/blank.png")), File.ReadAllBytes(PlayerPrefs.GetString("LoadPNG" + picture)));
         Assert.True(Server_Miririo.isOnlineTime);
         Assert.True(Server_Miririo.istoday);
         Assert.Equal(160, Server_Miririo.ServerProgress);
