@@ -31,7 +31,11 @@ public class GameStateSingleton : MonoBehaviour
     /// </summary>
     public int Coins
     {
-        get { return PlayerPrefs.GetString("Coins") == string.Empty ? _startingCoins : int.Parse(PlayerPrefs.GetString("Coins")); }
+        get
+        {
+            var saved = PlayerPrefs.GetString("Coins");
+            return saved == string.Empty ? _startingCoins : int.Parse(saved);
+        }
         set { PlayerPrefs.SetString("Coins", value.ToString()); }
     }
 

@@ -40,10 +40,11 @@ namespace UnityEngine
             _frame++;
             Time.deltaTime = 1f / 60;
             _time += Time.deltaTime;
-            foreach (var b in Behaviours().Where(Started.Add))
+            var behaviours = Behaviours();
+            foreach (var b in behaviours.Where(Started.Add))
                 if (Call(b, "Start") is IEnumerator routine)
                     b.StartCoroutine(routine);
-            foreach (var b in Behaviours())
+            foreach (var b in behaviours)
                 Call(b, "Update");
             foreach (var c in Running.ToList())
                 if (!c.done && !c.owner.destroyed && c.frame < _frame && Ready(c))
@@ -63,7 +64,7 @@ namespace UnityEngine
         /// <summary>OnDisable and OnDestroy on every script, then the scene is gone.</summary>
         public static void Unload()
         {
-            var all = Behaviours().ToList();
+            var all = Behaviours();
             all.ForEach(b => Call(b, "OnDisable"));
             all.ForEach(b => Call(b, "OnDestroy"));
             foreach (var g in GameObject.scene)
@@ -115,7 +116,7 @@ namespace UnityEngine
             return true;
         }
 
-        private static IEnumerable<MonoBehaviour> Behaviours()
+        private static List<MonoBehaviour> Behaviours()
         {
             return GameObject.scene.Where(g => g.activeSelf).SelectMany(g => g.components).OfType<MonoBehaviour>().ToList();
         }
