@@ -426,6 +426,7 @@ IEnumerator LoadAllPlayerPrefs()
 	{
 		
 		string url = exchange;
+		reward_type="-1";
 		
 		WWWForm form = new WWWForm();
 		form.AddField("appid", GameAccessName);
@@ -478,6 +479,7 @@ IEnumerator LoadAllPlayerPrefs()
 			 NetworkInterface[] networkInterfaces =NetworkInterface.GetAllNetworkInterfaces ();
 			foreach (NetworkInterface nic in networkInterfaces)
 			{
+				if(nic.NetworkInterfaceType==NetworkInterfaceType.Loopback||nic.GetPhysicalAddress().ToString ()==string.Empty){continue;}
 				MyMac=nic.GetPhysicalAddress().ToString ()+PlayerPrefs.GetString ("TencentUserID");
 					print("Mac = "+nic.GetPhysicalAddress().ToString ());
 			}
@@ -491,6 +493,7 @@ IEnumerator LoadAllPlayerPrefs()
 			};
 			
 			NetworkInstance.instance.SendProtocol (StateCode, msg);
+			NetworkInstance.instance.receiveHandler -= Receive;
 			NetworkInstance.instance.receiveHandler += Receive;
 		}
 

@@ -44,15 +44,16 @@ public class ServerTests : GameTest
     }
 
     [Fact]
-    public void GiftCodes_RewardACoinCodeOnce_AndFailUsedOrUnknownCodes()
+    public void GiftCodes_RewardACoinCodeOnce_AndFailUsedOrUnknownCodesOrAFailedRequest()
     {
         Launch();
         Scene.Plugin.ExchangeString("GIFT100");
         EngineLoop.RunUntilIdle();
         Assert.True(Plugin_Miririo.OneExchange);
         Plugin_Miririo.OneExchange = false;
-        foreach (var code in new[] { "GIFT100", "NOSUCHCODE" })
+        foreach (var (path, code) in new[] { ("/nowhere", "GIFT100"), ("/exchange", "GIFT100"), ("/exchange", "NOSUCHCODE") })
         {
+            Scene.Server.exchange = Servers.Url + path;
             Plugin_Miririo.OnceFailed = false;
             Scene.Plugin.ExchangeString(code);
             EngineLoop.RunUntilIdle();
