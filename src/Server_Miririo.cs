@@ -397,8 +397,6 @@ IEnumerator LoadAllPlayerPrefs()
 					File.Delete(Application.persistentDataPath+"/"+keyword+".qinsorce");
 				}
 				
-				string url = postion;
-				
 				WWW pngwww = new WWW (postion);
 				yield return pngwww;
 				
@@ -549,8 +547,7 @@ IEnumerator LoadAllPlayerPrefs()
 	
 	IEnumerator LoadTime()
 	{
-		string s=time;
-		WWW w= new WWW (s);
+		WWW w= new WWW (time);
 		
 		yield return w;
 		if(w.isDone&&w.error==null)
